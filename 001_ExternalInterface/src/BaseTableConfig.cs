@@ -1,4 +1,3 @@
-using AppL03;
 
 namespace ExternalInterface {
   [System.Serializable()]

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using AppL03;
 
 namespace ExternalInterface {
 

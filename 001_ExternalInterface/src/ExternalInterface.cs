@@ -752,8 +752,8 @@ namespace ExternalInterface {
 
         /// <summary>
         /// The values are bit flags and are not in numeric order: LOCK_SELF is 16, LATEST_RELEASED
-        /// is 32 and REQUIRED is 1024. 8 and 64 to 512 are unnamed. NO_HINT (0) means no bit is
-        /// set.
+        /// is 32 and REQUIRED is 1024. The RFM_ retrieval modes take 8 and 64 to 512. NO_HINT (0)
+        /// means no bit is set.
         /// </summary>
         [DataContract]
         [Flags]
@@ -771,7 +771,17 @@ namespace ExternalInterface {
             [EnumMember]
             UNI_CHECKOUT_LOCK_SELF = 16,
             [EnumMember]
-            UNI_CHECKOUT_LATEST_RELEASED = 32
+            UNI_CHECKOUT_LATEST_RELEASED = 32,
+            [EnumMember]
+            RFM_ASSEMBLED = 8,
+            [EnumMember]
+            RFM_DEF = 64,
+            [EnumMember]
+            RFM_GENERIC = 128,
+            [EnumMember]
+            RFM_INLIBRARY = 256,
+            [EnumMember]
+            RFM_SIMPREP = 512
         };
 
         /// <summary>

@@ -513,7 +513,7 @@ namespace ExternalInterface {
   }
 
   [DataContract, KnownType(typeof(TableConfigColumn))]
-  public class TableConfig : AppL03.ITableConfig {
+  public class TableConfig : ITableConfig {
 
     [DataMember]
     protected string _name;
@@ -524,7 +524,7 @@ namespace ExternalInterface {
     /// TableConfigColumn instances serialize inside it.
     /// </summary>
     [DataMember]
-    protected ICollection<AppL03.ITableConfigColumn> _columns = new List<AppL03.ITableConfigColumn>();
+    protected ICollection<ITableConfigColumn> _columns = new List<ITableConfigColumn>();
 
     public TableConfig(string _name, string _label) {
       this._name = _name;
@@ -542,14 +542,14 @@ namespace ExternalInterface {
       set { _label = value; }
     }
 
-    public ICollection<AppL03.ITableConfigColumn> Columns {
+    public ICollection<ITableConfigColumn> Columns {
       get { return _columns; }
     }
     #endregion
   }
 
   [DataContract]
-  public class TableConfigColumn : AppL03.ITableConfigColumn {
+  public class TableConfigColumn : ITableConfigColumn {
     [DataMember]
     protected string _name;
     [DataMember]

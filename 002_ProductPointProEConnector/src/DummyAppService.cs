@@ -80,7 +80,7 @@ namespace ProductPointProEConnector
 
 		public int GetSyncDemandMode()
 		{
-			return (int)SynchronizeDemandType.USERS_DEMAND_SYNCH_MODE;
+			return (int)SyncMode.SyncOnDemand;
 		}
 
 		public void ChangeSyncDemandMode()

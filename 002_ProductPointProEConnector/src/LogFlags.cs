@@ -10,6 +10,7 @@ namespace ProductPointProEConnector
     [ComVisible(false)]
     public enum LogFlags : uint
     {
+        NO_LOGGING = 0x0000,
         PRINT_OUT_IN_LOG = 0x0001,
         PRINT_OUT_CHECKOUTS = 0x0002,
         // inside LibrarySearch you assign DWORD or directly signature,
