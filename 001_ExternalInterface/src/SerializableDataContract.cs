@@ -21,9 +21,9 @@ namespace ExternalInterface {
         // written from its start.
         position = stream.Position;
       }
-      // Disposing the writer here leaves the stream open only if the writer does not own it, which
-      // the caller relies on in Serialize<T>.
-      using (var writer = XmlDictionaryWriter.CreateBinaryWriter(stream)) {
+      // The writer does not own the stream, so disposing it leaves the stream open, which the
+      // caller relies on in Serialize<T>.
+      using (var writer = XmlDictionaryWriter.CreateBinaryWriter(stream, null, null, false)) {
         _serializer.WriteObject(writer, instance);
         writer.Flush();
       }
