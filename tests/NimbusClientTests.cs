@@ -86,6 +86,21 @@ namespace ConnectorTests
 		}
 
 		[Fact]
+		public void GetDetailInfoGivesTheCellAndItsNumber()
+		{
+			int count;
+			string token, cached, label;
+			long value;
+			client.CachePath("1", folder, "*.prt", 0, out count, out token, out cached);
+			Assert.Equal(Success, client.GetDetailInfo(token, "a.prt", 0, 1, out label, out value));
+			Assert.Equal("6", label);
+			Assert.Equal(6, value);
+			client.GetDetailInfo(token, "a.prt", 0, 0, out label, out value);
+			Assert.Equal("a.prt", label);
+			Assert.Equal(0, value);
+		}
+
+		[Fact]
 		public void SelectingATableConfigMakesItTheDefault()
 		{
 			INmbTableConfigs[] configs;
@@ -161,6 +176,10 @@ namespace ConnectorTests
 			Assert.Equal(Success, client.CloseTransaction(true, out messages, out count));
 			Assert.Equal(2, count);
 			Assert.Equal(Internal, client.TestTransaction(out messages, out count));
+			client.OpenTransaction();
+			client.AddTransHint("1", new[] { 2, 0 }, 2, "save", "gone.prt");
+			Assert.Equal(Internal, client.CloseTransaction(true, out messages, out count));
+			Assert.Equal((int)TransMsgType.ERROR, messages.Single().mType);
 		}
 
 		[Fact]
@@ -220,6 +239,29 @@ namespace ConnectorTests
 			Assert.Empty(infos);
 			client.GetModifiedModelInfo("b.prt", out infos, out count);
 			Assert.Equal("b.prt was deleted", infos.Single().m_message);
+		}
+
+		[Fact]
+		public void CreateVersionOfTheModelRaisesItsVersion()
+		{
+			INmbParameterJ03[] attrs;
+			int count;
+			var model = new ProductItemStruct { mName = "top.asm", mPath = Path.Combine(folder, "top.asm") };
+			var dep = new ProductItemStruct { mName = "a.prt", mPath = Path.Combine(folder, "a.prt") };
+			Assert.Equal(Success, client.CreateVersion("1", new[] { model }, new[] { dep }, 1, null, 0));
+			client.GetSystemAttributesJ03("top.asm", out attrs, out count);
+			Assert.Equal(1, attrs[0].GetValue());
+			Assert.Equal(Internal, client.CreateVersion("1", new[] { new ProductItemStruct { mName = "gone.prt", mPath = "gone.prt" } }, null, 0, null, 0));
+		}
+
+		[Fact]
+		public void GetRTAInfoSendsEachModelsTimeStamp()
+		{
+			int access, modified, status, count;
+			string[] outNames;
+			client.GetTimeStamp("a.prt", out access, out modified, out status);
+			Assert.Equal(Success, client.GetRTAInfo((long)RTAInfoType.ListOutOfDateWS, new[] { "a.prt", "b.prt" }, 2, new[] { modified, 0 }, 2, out outNames, out count));
+			Assert.Equal(new[] { "b.prt" }, outNames);
 		}
 
 		[Fact]
