@@ -26,7 +26,6 @@ namespace Stubs
 		readonly Dictionary<string, TypeOfLock> _locks = new Dictionary<string, TypeOfLock>(StringComparer.OrdinalIgnoreCase);
 		readonly Dictionary<string, int> _versions = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 		readonly Dictionary<string, string> _parameters = new Dictionary<string, string>();
-		readonly Dictionary<string, RetrFileMode> _contentHints = new Dictionary<string, RetrFileMode>();
 		readonly Dictionary<string, RTAMdlChangeType> _subscriptions = new Dictionary<string, RTAMdlChangeType>(StringComparer.OrdinalIgnoreCase);
 		readonly Dictionary<string, int> _subscribedStamps = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 		readonly List<AppRenameInfo> _renames = new List<AppRenameInfo>();
@@ -69,9 +68,14 @@ namespace Stubs
 			return (string)item[AttrIndex.NameExt];
 		}
 
+		static int UnixTime(DateTime utc)
+		{
+			return (int)(utc - Epoch).TotalSeconds;
+		}
+
 		static int Stamp(string full)
 		{
-			return (int)(File.GetLastWriteTimeUtc(full) - Epoch).TotalSeconds;
+			return UnixTime(File.GetLastWriteTimeUtc(full));
 		}
 
 		bool Fail(string message)
@@ -85,6 +89,14 @@ namespace Stubs
 			var item = new AppItemInfo();
 			item[AttrIndex.NameExt] = name;
 			return item;
+		}
+
+		/// <summary>
+		/// The item of a name in the folder, or a bare item with only the name when it is not there.
+		/// </summary>
+		AppItemInfo Answer(string name)
+		{
+			return Item(Full(name)) ?? Named(name);
 		}
 
 		AppItemInfo Item(string full)
@@ -110,7 +122,7 @@ namespace Stubs
 			item[AttrIndex.AsStoredName] = name;
 			item[AttrIndex.SubType] = folder ? "folder" : info.Extension.TrimStart('.');
 			item[AttrIndex.TimeStamp] = Stamp(full);
-			item[AttrIndex.UnixLocalTime] = (int)(File.GetLastAccessTimeUtc(full) - Epoch).TotalSeconds;
+			item[AttrIndex.UnixLocalTime] = UnixTime(File.GetLastAccessTimeUtc(full));
 			item[AttrIndex.Status] = status;
 			item[AttrIndex.LockStatus] = locked ? NmbRtaMsiLocks.RTA_MSI_STATUS_HARDLOCK : NmbRtaMsiLocks.RTA_MSI_STATUS_UNLOCKED;
 			item[AttrIndex.Version] = version.ToString(CultureInfo.InvariantCulture);
@@ -193,10 +205,10 @@ namespace Stubs
 		AppItemInfo Changed(AppItemInfo model, RTAMdlChangeType change)
 		{
 			string name = NameOf(model);
-			AppItemInfo item = Item(Full(name)) ?? Named(name);
+			AppItemInfo item = Answer(name);
 			item[AttrIndex.ConflictMessage] = string.Format("{0} was {1}", name, change == RTAMdlChangeType.RTA_MDL_CHANGE_TYPE_DELETED ? "deleted" : "modified");
 			item[AttrIndex.RTAMdlChangeType] = change;
-			item[AttrIndex.ChangeTime] = Exists(name) ? Stamp(Full(name)) : (int)(DateTime.UtcNow - Epoch).TotalSeconds;
+			item[AttrIndex.ChangeTime] = Exists(name) ? Stamp(Full(name)) : UnixTime(DateTime.UtcNow);
 			item[AttrIndex.ChangeOwner] = Environment.UserName;
 			item[AttrIndex.StatusString] = change.ToString();
 			return item;
@@ -470,7 +482,7 @@ namespace Stubs
 
 		public bool GetItemsStatus(AppItemInfo[] names, TypeOfStatus action, out AppItemInfo[] outInfos, out AppItemInfo message)
 		{
-			outInfos = names.Select(n => Item(Full(NameOf(n))) ?? Named(NameOf(n))).ToArray();
+			outInfos = names.Select(n => Answer(NameOf(n))).ToArray();
 			message = new AppItemInfo();
 			return true;
 		}
@@ -547,7 +559,7 @@ namespace Stubs
 		public bool GetRTAInfo(RTAInfoType type, AppItemInfo[] modelNames, out AppItemInfo[] outNames)
 		{
 			outNames = modelNames.Where(m => !Exists(NameOf(m)) || Stamp(Full(NameOf(m))) != Convert.ToInt32(m[AttrIndex.TimeStamp] ?? 0))
-				.Select(m => Item(Full(NameOf(m))) ?? Named(NameOf(m))).ToArray();
+				.Select(m => Answer(NameOf(m))).ToArray();
 			return true;
 		}
 
@@ -582,14 +594,16 @@ namespace Stubs
 			return true;
 		}
 
+		/// <summary>
+		/// Hints steer what the real agent fetches; the folder has everything, so they are taken and
+		/// not kept.
+		/// </summary>
 		public void SetContentHints(string objName, string model, SecondaryDepType type, RetrFileMode retr)
 		{
-			_contentHints[objName] = retr;
 		}
 
 		public void ReleaseContentHints(string objName)
 		{
-			_contentHints.Remove(objName);
 		}
 
 		#endregion
@@ -669,7 +683,6 @@ namespace Stubs
 
 		public bool SetContentHints2(string objName, string model, SecondaryDepType type, RetrFileMode retr)
 		{
-			SetContentHints(objName, model, type, retr);
 			return true;
 		}
 
