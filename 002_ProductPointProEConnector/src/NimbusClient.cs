@@ -77,6 +77,18 @@ namespace ProductPointProEConnector
 			}
 		}
 
+		/// <summary>
+		/// For agent operations that answer nothing: NE_SUCCESS unless the call throws.
+		/// </summary>
+		private static int Call(Action call)
+		{
+			return Call(() =>
+			{
+				call();
+				return true;
+			});
+		}
+
 		private static TOut[] Map<TIn, TOut>(IEnumerable<TIn> items, Func<TIn, TOut> convert)
 		{
 			return items == null ? new TOut[0] : items.Select(convert).ToArray();
@@ -494,22 +506,14 @@ namespace ProductPointProEConnector
 		public int GetFromDirMap(string dirToken, int index, out ProductItemStruct[] model)
 		{
 			AppItemInfo item = null;
-			int result = Call(() =>
-			{
-				item = mService.GetItemByIndx(dirToken, index);
-				return true;
-			});
+			int result = Call(() => item = mService.GetItemByIndx(dirToken, index));
 			model = item == null ? new ProductItemStruct[0] : new[] { Product(item) };
 			return result == Success && item == null ? (int)ComNimbusError.NE_OUTRANGE : result;
 		}
 
 		public void FreeDirMap(string dirToken)
 		{
-			Call(() =>
-			{
-				mService.CloseBrowser(dirToken);
-				return true;
-			});
+			Call(() => mService.CloseBrowser(dirToken));
 		}
 
 		public int GetAutoNumber(int numModels, out string[] autoNumberArray)
@@ -522,20 +526,12 @@ namespace ProductPointProEConnector
 
 		public int SetContentHints(string objName, string model, int type, int retr)
 		{
-			return Call(() =>
-			{
-				mService.SetContentHints(objName, model, (SecondaryDepType)type, (RetrFileMode)retr);
-				return true;
-			});
+			return Call(() => mService.SetContentHints(objName, model, (SecondaryDepType)type, (RetrFileMode)retr));
 		}
 
 		public int ReleaseContentHints(string objName)
 		{
-			return Call(() =>
-			{
-				mService.ReleaseContentHints(objName);
-				return true;
-			});
+			return Call(() => mService.ReleaseContentHints(objName));
 		}
 
 		public int SynchronizeContent()
@@ -551,11 +547,7 @@ namespace ProductPointProEConnector
 		public int SrvConn_GetStatus(string serverName, string serverUrl, out int connect, out int sync)
 		{
 			int status = 0;
-			int result = Call(() =>
-			{
-				status = mService.GetSyncStatus();
-				return true;
-			});
+			int result = Call(() => status = mService.GetSyncStatus());
 			connect = (int)(mService is DummyAppService ? NmbSrvConnState.SRV_STATUS_OFFLINE : NmbSrvConnState.SRV_STATUS_CONNECTED);
 			sync = status;
 			return result;
