@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using ExternalInterface;
 using ProductPointProEConnector;
 using Stubs;
@@ -35,6 +36,30 @@ namespace ConnectorTests
 		{
 			client.Close();
 			Directory.Delete(folder, true);
+		}
+
+		delegate int CacheModels3Call(IntPtr self, int numofModels, IntPtr modelNames);
+		delegate int SubscribeCall(IntPtr self, bool bSubscUnsubsc, long nChangeType, IntPtr names, long nNames);
+
+		/// <summary>
+		/// A member as the host calls it, through the client's COM vtable, where the marshaller reads
+		/// each array by the count that the interface declares for it.
+		/// </summary>
+		T HostCall<T>(string member, out IntPtr self)
+		{
+			self = Marshal.GetComInterfaceForObject(client, typeof(INimbusClient));
+			int slot = Marshal.GetComSlotForMethodInfo(typeof(INimbusClient).GetMethod(member));
+			return (T)(object)Marshal.GetDelegateForFunctionPointer(Marshal.ReadIntPtr(Marshal.ReadIntPtr(self), slot * IntPtr.Size), typeof(T));
+		}
+
+		static IntPtr Bstrs(params string[] names)
+		{
+			IntPtr array = Marshal.AllocCoTaskMem(names.Length * IntPtr.Size);
+			for (int i = 0; i < names.Length; i++)
+			{
+				Marshal.WriteIntPtr(array, i * IntPtr.Size, Marshal.StringToBSTR(names[i]));
+			}
+			return array;
 		}
 
 		[Fact]
@@ -239,6 +264,20 @@ namespace ConnectorTests
 			Assert.Empty(infos);
 			client.GetModifiedModelInfo("b.prt", out infos, out count);
 			Assert.Equal("b.prt was deleted", infos.Single().m_message);
+		}
+
+		[Fact]
+		public void HostNameArraysArriveByTheirCounts()
+		{
+			IntPtr self;
+			var cache = HostCall<CacheModels3Call>("CacheModels3", out self);
+			Assert.Equal(Success, cache(self, 2, Bstrs("a.prt", "b.prt")));
+			Assert.Equal(Internal, cache(self, 2, Bstrs("a.prt", "gone.prt")));
+			foreach (string member in new[] { "SubscribeToModelChange", "SubscribeToModelChange3" })
+			{
+				var subscribe = HostCall<SubscribeCall>(member, out self);
+				Assert.Equal(Internal, subscribe(self, true, (long)RTAMdlChangeType.RTA_MDL_CHANGE_TYPE_LOCKED, Bstrs("a.prt", "gone.prt"), 2));
+			}
 		}
 
 		[Fact]

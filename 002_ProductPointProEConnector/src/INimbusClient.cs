@@ -239,7 +239,7 @@ namespace ProductPointProEConnector
         [PreserveSig]
         int GetModifyStatusInterface(int             whereCalled, 
                                         string          activeWS, 
-                                        [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] ModelStampVersStruct []  ModelNames,
+                                        [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] ModelStampVersStruct []  ModelNames,
 
                                         int             nModel,
                                         out string      token,
@@ -303,11 +303,11 @@ namespace ProductPointProEConnector
         int AcknowledgeProEModelState([MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 1)]string[] names, long nNames, long nModelState);
 
         /// <summary>
-        /// The length of names comes from nNames (index 1). The declared size of in_ModelTimeStamp
+        /// The length of names comes from nNames (index 2). The declared size of in_ModelTimeStamp
         /// also points at index 2, which is nNames, while nCount goes in separately.
         /// </summary>
         [PreserveSig]
-        int GetRTAInfo(long TypeOfInfoRequested, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 1)]string[] names, 
+        int GetRTAInfo(long TypeOfInfoRequested, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 2)]string[] names, 
                                                  long nNames, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)]int[] in_ModelTimeStamp,
                                                  int nCount,[MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr)]out string[] outNames, 
                                                  out int nOutNames);
@@ -332,7 +332,7 @@ namespace ProductPointProEConnector
 
         [PreserveSig]
         int SubscribeToModelChange(bool bSubscUnsubsc, long nChangeType,
-                                   [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 1)]string[] names, long nNames);
+                                   [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 3)]string[] names, long nNames);
 
         [PreserveSig]
         int GetParameter(string paramName, [MarshalAs(UnmanagedType.BStr)] ref string paramValue);
@@ -386,15 +386,14 @@ namespace ProductPointProEConnector
        int GetNumTableConfigs2(string signature, out int nItemCount);
 
        /// <summary>
-       /// SizeParamIndex = 2 is outside this two-parameter list, so the length of modelNames is not
-       /// tied to numofModels by this attribute.
+       /// SizeParamIndex = 0 ties the length of modelNames to numofModels.
        /// </summary>
        [PreserveSig]
-       int CacheModels3(int numofModels, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 2)]string[] modelNames);
+       int CacheModels3(int numofModels, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 0)]string[] modelNames);
 
         [PreserveSig]
         int SubscribeToModelChange3(bool bSubscUnsubsc, long nChangeType,
-        [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 1)] string[] names, long nNames);
+        [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.BStr, SizeParamIndex = 3)] string[] names, long nNames);
 
         [PreserveSig]
         int GetChangedModels3(long nChangeType, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] ModelStampVersStruct[] ModelNames,
