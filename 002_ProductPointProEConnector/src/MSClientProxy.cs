@@ -61,8 +61,8 @@ namespace ProductPointProEConnector
 			}
 
 			ChannelFactory<T> factory = new ChannelFactory<T>(new AppNetNamedPipeBinding());
-			// The factory is stored before the channel is opened, so Dispose can still release it
-			// if the open fails.
+			// The factory is stored before the channel is opened. If the open fails, the constructor
+			// leaves no object to dispose, so the channel and the factory are aborted here.
 			_channelFactory = factory;
 			factory.Endpoint.Address = new EndpointAddress(new Uri(endPointAddress ?? GlobalExternalConst.BuildServiceAddress(agentVer, interfaceVer)));
 
@@ -70,7 +70,16 @@ namespace ProductPointProEConnector
 			// model transfers. A hung agent therefore blocks the caller for that long.
 			T channel = factory.CreateChannel();
 			((IClientChannel)channel).OperationTimeout = TimeSpan.FromMinutes(60);
-			((IClientChannel)channel).Open();
+			try
+			{
+				((IClientChannel)channel).Open();
+			}
+			catch
+			{
+				((IClientChannel)channel).Abort();
+				factory.Abort();
+				throw;
+			}
 			return channel;
 		}
 
@@ -328,8 +337,8 @@ namespace ProductPointProEConnector
 		}
 
 		/// <summary>
-		/// Never throws. Open or opening channels are closed, faulted ones are aborted, and other
-		/// states are left alone. Errors are only logged.
+		/// Never throws. Open or opening channels are closed, or aborted when the close fails, faulted
+		/// ones are aborted, and other states are left alone. Errors are only logged.
 		/// </summary>
 		public void Dispose()
 		{
@@ -346,7 +355,18 @@ namespace ProductPointProEConnector
 					{
 						case CommunicationState.Opening:
 						case CommunicationState.Opened:
-							InnerChannel.Close();
+							try
+							{
+								InnerChannel.Close();
+							}
+							catch (Exception ex)
+							{
+								if (Logger.DoLog())
+								{
+									Logger.Log(ex);
+								}
+								InnerChannel.Abort();
+							}
 							break;
 						case CommunicationState.Faulted:
 							InnerChannel.Abort();
