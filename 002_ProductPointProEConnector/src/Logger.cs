@@ -15,7 +15,7 @@ namespace ProductPointProEConnector
 
 		public static TextWriter logFile = null;
 		static LogFlags m_proiws_debug_flags;
-		static string sTiemFormat = "MM-dd HH:mm:ss,fff";
+		static string sTimeFormat = "MM-dd HH:mm:ss,fff";
 
 		/// <summary>
 		/// Opens the file only once. Later calls change the flags but keep the existing writer,
@@ -79,10 +79,10 @@ namespace ProductPointProEConnector
 				time = DateTime.Now;
 
 				if( logFile == null )
-					Console.WriteLine( time.ToString( sTiemFormat ) + " - " + buff );
+					Console.WriteLine( time.ToString( sTimeFormat ) + " - " + buff );
 				else
 				{
-					logFile.WriteLine( string.Format("{0} - {1}", time.ToString( sTiemFormat ), string.Format(buff,arr)) );
+					logFile.WriteLine( string.Format("{0} - {1}", time.ToString( sTimeFormat ), string.Format(buff,arr)) );
 					logFile.Flush();
 				}
 			}
