@@ -16,7 +16,7 @@ namespace ProductPointProEConnector
         /// Initializes MDSCA dll. Creates and returns internal signature.
         /// </summary>
         [PreserveSig]
-        int Init(string applConnectionString, string someString, string serverName, string siteUrl);
+        int Init(string applConnectionString, string agentVersion, string serverName, string siteUrl);
 
         /// <summary>
         /// Closes MDSCA dll, releases resources. 

@@ -219,10 +219,10 @@ namespace ProductPointProEConnector
 
 		#endregion
 
-		public int Init(string applConnectionString, string someString, string serverName, string siteUrl)
+		public int Init(string applConnectionString, string agentVersion, string serverName, string siteUrl)
 		{
 			mConnectionString = applConnectionString;
-			mAgentVersion = someString;
+			mAgentVersion = agentVersion;
 			mServerName = serverName;
 			mSiteUrl = siteUrl;
 			uint flags;
