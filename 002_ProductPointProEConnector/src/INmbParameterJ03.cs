@@ -20,7 +20,7 @@ namespace ProductPointProEConnector
         object GetValue();
 
 	    [PreserveSig]
-        int GetDefinition([MarshalAs(UnmanagedType.LPArray)]out NmbParameterDefStruct[] defenition);
+        int GetDefinition([MarshalAs(UnmanagedType.LPArray)]out NmbParameterDefStruct[] definition);
 
 		[PreserveSig]
 		[ComVisible(true)]
