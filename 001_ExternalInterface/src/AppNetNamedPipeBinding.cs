@@ -21,7 +21,7 @@ namespace ExternalInterface {
       this.MaxBufferPoolSize = Int64.MaxValue;
       this.MaxBufferSize = Int32.MaxValue;
       this.MaxConnections = 16;
-      this.MaxReceivedMessageSize = 2147483647;
+      this.MaxReceivedMessageSize = Int32.MaxValue;
       this.TransactionFlow = false;
       this.TransactionProtocol = TransactionProtocol.OleTransactions;
     }
