@@ -110,10 +110,10 @@ namespace ProductPointProEConnector {
         /// </summary>
         public int GetParameAccessTbl(out NmbParameAccessTblStruct[] tbl, out int nCount) {
             tbl = new NmbParameAccessTblStruct[2];
-            tbl[0].mApplication = (1).ToString();
-            tbl[0].mAccessValue = 1;
-            tbl[1].mApplication = (4).ToString();
-            tbl[1].mAccessValue = 5;
+            tbl[0].mApplication = ((int)NmbApplicationTypes.ND_ApplProE).ToString();
+            tbl[0].mAccessValue = (int)NmbAccessTblValues.ND_ReadOnly;
+            tbl[1].mApplication = ((int)NmbApplicationTypes.ND_ApplNimbus).ToString();
+            tbl[1].mAccessValue = (int)NmbAccessTblValues.ND_FullParamAccess;
             nCount = tbl.Length;
             return 0;
         }
