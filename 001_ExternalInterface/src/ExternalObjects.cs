@@ -409,7 +409,7 @@ namespace ExternalInterface {
     public AppItemInfo(IEnumerator enumerator) {
       while (enumerator.MoveNext() && enumerator.Current != null) {
         KeyValuePair<AttrIndex, object> pair = ((KeyValuePair<AttrIndex, object>)enumerator.Current);
-        if ((long)pair.Key < (long)AttrIndex.BeginNotEnumMember) {
+        if (pair.Key < AttrIndex.BeginNotEnumMember) {
           if (pair.Value != null) {
             _indexAttrs[pair.Key] = pair.Value;
           }
@@ -479,7 +479,7 @@ namespace ExternalInterface {
     public AppItemInfo2(IEnumerator enumerator) {
       while (enumerator.MoveNext() && enumerator.Current != null) {
         KeyValuePair<AttrIndex, object> pair = ((KeyValuePair<AttrIndex, object>)enumerator.Current);
-        if ((long)pair.Key < (long)AttrIndex.BeginNotEnumMember) {
+        if (pair.Key < AttrIndex.BeginNotEnumMember) {
           if (pair.Value != null) {
             _namedAttrs[pair.Key.ToString()] = pair.Value.ToString();
           }
